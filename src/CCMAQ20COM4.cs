@@ -1,0 +1,146 @@
+using System;
+using System.Text;
+using IPETRONIK.IPEmotion.Acquisition.MalApi;
+using System.Windows.Forms;
+
+namespace BrareVel
+{
+	/**
+	* @brief      This class represents a MAQ20 Bus Coupler
+	*/
+	public class CCMAQ20COM4: CMAQBusCoupler
+	{
+		public CCMAQ20COM4()
+		{
+			// Used as the suffix of the default coupler name, giving names such as "MAQ20-1-COM4".
+			System = "COM4";
+		}
+
+		///////////////////////////////////////////////////////////////
+		//
+		//	Validation Functions
+		//
+		///////////////////////////////////////////////////////////////
+
+		/**
+		@brief	Auto-generated function for parameter defaultOutputValue
+		@param  newValue the system-provided new value
+		*/
+		public string fktDefaultOutputValidation(Object newValue)
+		{
+			return String.Empty;
+		}
+        /**
+        @brief	Auto-generated function for parameter connType notification
+        @param  newValue the new value
+        */
+        public void connTypeNotification(Object newValue)
+        {
+            IMalNode parent = MalNode;
+            Object applParam = parent.GetParameter("connType");
+            Type t = applParam.GetType();
+            sbyte testValue = 0;
+
+            // Only an sbyte connType is copied, and only the values 0 and 1; any other type or
+            // value leaves connTypeSelect unchanged.
+            if (t.Equals(testValue.GetType()))
+            {
+                testValue = (sbyte)applParam;
+
+                if(testValue > -1 && testValue < 2)
+                    parent.SetParameter("connTypeSelect", testValue);
+            }
+        }
+
+        /**
+        @brief	Auto-generated function for parameter logSamples notification
+        @param  newValue the new value
+        */
+		public void logSamplesNotification(Object newValue)
+		{
+		}
+
+        /**
+        @brief	Auto-generated function for parameter logEnable notification
+        @param  newValue the new value
+        */
+        public void logEnableNotification(Object newValue)
+        {
+
+            IMalNode parent = MalNode;
+            Object applParam = parent.GetParameter("logFileName");
+            Type t = applParam.GetType();
+        }
+
+        /**
+        @brief	Auto-generated function for parameter connTypeUSB
+        @param  newValue the new value
+        */
+        public string fktValiConnTypeUSB(Object newValue)
+        {
+            return String.Empty;
+        }
+
+        /**
+        @brief	Auto-generated function for parameter connTypeUSB
+        @param  newValue the new value
+        */
+        public void fktNotiConnTypeUSB(Object newValue)
+        {
+
+        }
+
+        /**
+        @brief	Auto-generated function for parameter connTypeRS232
+        @param  newValue the new value
+        */
+        public string fktValiConnTypeRS232(Object newValue)
+        {
+            return String.Empty;
+        }
+
+        /**
+        @brief	Auto-generated function for parameter connTypeRS232
+        @param  newValue the new value
+        */
+        public void fktNotiConnTypeRS232(Object newValue)
+        {
+
+        }
+
+        /**
+        * @brief Sets the RTC clock value with time on the host computer
+        * 
+        */
+        public void fktSetRTCNotification(Object newValue)
+        {
+            // The reply buffer is fixed at 100 bytes; the whole buffer, unused bytes included, is
+            // decoded below.
+            byte[] pReply = new byte[100];
+
+            MalNode.ExecuteCommand(0, (UInt16) 1, pReply);
+
+            ASCIIEncoding asciiEncoding= new ASCIIEncoding();
+            string RTCWholeString = asciiEncoding.GetString(pReply);
+            DateTime myDate = global::System.DateTime.Now;
+
+            if ( RTCWholeString.Equals("") )
+            {
+                // Status 1 marks a failed clock read; a later successful read clears it together
+                // with status 2.
+                MalNode.AddStatusError((UInt16) 1, Configuration.ConfigurationMessages.MsgCom4RTCSyncFailure);
+            }
+            else
+            {
+                MalNode.RemoveStatus((UInt16) 1);
+                MalNode.RemoveStatus((UInt16) 2);
+            }
+
+            // rtcClock is written even when the read failed, so the displayed value always
+            // reflects the last attempt.
+            MalNode.SetParameter("rtcClock", RTCWholeString);
+            RTCWholeString = myDate.ToString();
+            MalNode.SetParameter("syncDateAndTime", RTCWholeString);
+        }
+	}
+}
