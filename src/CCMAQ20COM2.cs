@@ -114,16 +114,15 @@ namespace BrareVel
         */
         public void fktSetRTCNotification(Object newValue)
         {
-            // The reply buffer is fixed at 100 bytes; the whole buffer, unused bytes included, is
-            // decoded below.
+            // The reply buffer is fixed at 100 bytes; its unused trailing zero bytes are dropped
+            // below.
             byte[] pReply = new byte[100];
 
             MalNode.ExecuteCommand(0, (UInt16) 1, pReply);
 
             ASCIIEncoding asciiEncoding= new ASCIIEncoding();
-            // ASCII decoding of all 100 bytes keeps trailing zero bytes as '\0' characters, so the
-            // string is empty only if GetString returns an empty string.
-            string RTCWholeString = asciiEncoding.GetString(pReply);
+            // Without the trailing zero bytes the string is empty when the device did not answer.
+            string RTCWholeString = asciiEncoding.GetString(pReply).TrimEnd('\0');
             // The host time is captured right after the device is queried so both values shown to
             // the user are close together.
             DateTime myDate = global::System.DateTime.Now;

@@ -114,14 +114,14 @@ namespace BrareVel
         */
         public void fktSetRTCNotification(Object newValue)
         {
-            // The reply buffer is fixed at 100 bytes; the whole buffer, unused bytes included, is
-            // decoded below.
+            // The reply buffer is fixed at 100 bytes; its unused trailing zero bytes are dropped
+            // below.
             byte[] pReply = new byte[100];
 
             MalNode.ExecuteCommand(0, (UInt16) 1, pReply);
 
             ASCIIEncoding asciiEncoding= new ASCIIEncoding();
-            string RTCWholeString = asciiEncoding.GetString(pReply);
+            string RTCWholeString = asciiEncoding.GetString(pReply).TrimEnd('\0');
             DateTime myDate = global::System.DateTime.Now;
 
             if ( RTCWholeString.Equals("") )

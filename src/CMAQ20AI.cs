@@ -187,10 +187,8 @@ namespace BrareVel
         {
             List<IMalNodeExtension> lst = MalNode.ChildExtensionList;
 
-       // If the list does not hold exactly the channels, we need to return.
-            bool b = lst.Count == mNumberOfChannels;
-            // Skips renaming when alarm children are present as well, since the count then no
-            // longer equals the channel count.
+       // If the list does not hold all the channels, we need to return.
+            bool b = lst.Count >= mNumberOfChannels;
             if ( !b ) {
                 return;
             }

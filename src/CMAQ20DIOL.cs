@@ -101,11 +101,10 @@ namespace BrareVel
                             {
                                 child.Name = iNewSystemNumber.ToString() + "-Timer-" + (i - 10).ToString();
                                 CMAQA20Timer timer = child.Extension as CMAQA20Timer;
-                                // The timer number counts only timers actually renamed, so a
-                                // user-renamed timer shifts later numbers.
                                 timer.UpdateChannelNames(lNewTimerNumber, iOldSystemNumber, iNewSystemNumber);
-                                lNewTimerNumber++;
                             }
+                            // Every timer advances the timer number, renamed or not.
+                            lNewTimerNumber++;
                         }
             }
         }

@@ -743,14 +743,12 @@ namespace BrareVel
 
                 if (mn.TypeName.Equals("MAQ20TimerPWMDutyCycle") == true)
                 {
-                    // The counter only advances on a match, so once a user-renamed duty cycle is
-                    // found, the later ones are compared against the wrong numbers and are left
-                    // unrenamed.
+                    // Every duty cycle channel advances the counter, renamed or not.
                     if (mn.Name.Equals(cotName + "Duty Cycle-" + iDutyCycle.ToString()))
                     { 
                         mn.Name = cotNewName + "Duty Cycle-" + iDutyCycle.ToString(); 
-                        iDutyCycle++; 
                     }
+                    iDutyCycle++; 
                     continue; 
                 }
 

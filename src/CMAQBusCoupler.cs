@@ -175,6 +175,11 @@ namespace BrareVel
                     CMAQ20DIOL ext = Node.Extension as CMAQ20DIOL;
                     ext.UpdateChannelNames(iOldSystemNumber, iNewSystemNumber);
                 }
+                else if ( Node.TypeName.Equals("MAQ20-DIOH"))
+                {
+                    CMAQ20DIOH ext = Node.Extension as CMAQ20DIOH;
+                    ext.UpdateChannelNames(iOldSystemNumber, iNewSystemNumber);
+                }
                 else if ( Node.TypeName.Equals("MAQ20-IDN"))
                 {
                     CMAQ20IDN ext = Node.Extension as CMAQ20IDN;
@@ -235,9 +240,24 @@ namespace BrareVel
                     CMAQ20KTC ext = Node.Extension as CMAQ20KTC;
                     ext.UpdateChannelNames(iOldSystemNumber, iNewSystemNumber);
                 }
+                else if ( Node.TypeName.Equals("MAQ20-MVDN"))
+                {
+                    CMAQ20MVDN ext = Node.Extension as CMAQ20MVDN;
+                    ext.UpdateChannelNames(iOldSystemNumber, iNewSystemNumber);
+                }
+                else if ( Node.TypeName.Equals("MAQ20-RSTC"))
+                {
+                    CMAQ20RSTC ext = Node.Extension as CMAQ20RSTC;
+                    ext.UpdateChannelNames(iOldSystemNumber, iNewSystemNumber);
+                }
                 else if ( Node.TypeName.Equals("MAQ20-RTD31"))
                 {
                     CMAQ20RTD31 ext = Node.Extension as CMAQ20RTD31;
+                    ext.UpdateChannelNames(iOldSystemNumber, iNewSystemNumber);
+                }
+                else if ( Node.TypeName.Equals("MAQ20-RTD41"))
+                {
+                    CMAQ20RTD41 ext = Node.Extension as CMAQ20RTD41;
                     ext.UpdateChannelNames(iOldSystemNumber, iNewSystemNumber);
                 }
                 else if ( Node.TypeName.Equals("MAQ20-TTC"))

@@ -239,6 +239,7 @@ namespace BrareVel
             InitDeviceAlarms("MAQ20-MVDN");
             InitDeviceAlarms("MAQ20-RSTC");
             InitDeviceAlarms("MAQ20-RTD31");
+            InitDeviceAlarms("MAQ20-RTD41");
             InitDeviceAlarms("MAQ20-TTC");
             InitDeviceAlarms("MAQ20-VDN");
             InitDeviceAlarms("MAQ20-VSN");

@@ -48,15 +48,20 @@ namespace BrareVel.Tests
         {
             HostNode diol = (HostNode)coupler.AddComponent("MAQ20-DIOL");
             HostNode ktc = (HostNode)coupler.AddComponent("MAQ20-KTC");
+            HostNode rtd41 = (HostNode)coupler.AddComponent("MAQ20-RTD41");
             HostNode timer = diol.Children[11];
             timer.SetParameter("type", (byte)5);
             ktc.Children[1].SetParameter("bAlarmEnable", true);
             ktc.Children[1].SetParameter("enAlarmLimit", (ushort)100);
+            rtd41.Children[0].SetParameter("bAlarmEnable", true);
+            rtd41.Children[0].SetParameter("enAlarmLimit", (ushort)100);
 
             host.DetectHardware(configuration);
             Assert.Equal(new[] { "MAQ20TimerFGFrequency" }, timer.Children.Where(c => c.Visible).Select(c => c.TypeName));
             Assert.True(ktc.Children[16 + 1].Visible);
             Assert.False(ktc.Children[8 + 1].Visible);
+            Assert.True(rtd41.Children[10].Visible);
+            Assert.False(rtd41.Children[5].Visible);
 
             timer.SetParameter("type", (byte)0);
             ktc.Children[1].SetParameter("enAlarmLimit", (ushort)200);
