@@ -114,6 +114,7 @@ namespace BrareVel
                 {
                     CAnalogInput ainode = (CAnalogInput)lst[i];
                     Object alarmType2 = ainode.MalNode.GetParameter("enAlarmType");
+                    alarmType = 0;
                     if (alarmType2 != null)
                         alarmType = (UInt16)alarmType2;
                     ainode.fktAlarmTypeNotification(alarmType);

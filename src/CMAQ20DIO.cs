@@ -34,9 +34,9 @@ namespace BrareVel
 
             List<IMalNodeExtension> lst = MalNode.ChildExtensionList;
 
-            // More than 10 children leaves all names as they are; fewer than 10 makes the loops
-            // below throw.
-            if ( lst.Count > 10 ) return;
+            // Fewer than 10 children leaves all names as they are; timers after the ten lines are
+            // not named here.
+            if ( lst.Count < 10 ) return;
 
             for (int i = 0; i < 5; i++)
             {

@@ -132,16 +132,16 @@ namespace BrareVel
 
         public void alarmOutputLHNotification(Object newValue)
         {
-            bool hit = false;
-            // hit is true only when the new LH selection is 0, the register, which makes the line
-            // OUTPUT.
+            bool hit = true;
+            // hit is false only when alarms are enabled and the new LH selection is not 0, the
+            // register; every other case keeps the line OUTPUT.
             if (alarmEnabled() == true)
             {
                 byte v = (byte)0;
 
                 // A non-byte value returns before UpdateDOUT_IO, leaving the line unchanged. When
-                // alarms are disabled the method falls through with hit false, so the line is set
-                // to INPUT.
+                // alarms are disabled the method falls through with hit true, so the line stays
+                // OUTPUT.
                 Type valueType = newValue.GetType();
                 if (valueType.Equals(v.GetType()) == false)
                 {
@@ -149,9 +149,9 @@ namespace BrareVel
                 }
 
                 v = (byte)newValue;
-                if (v == 0)
+                if (v != 0)
                 {
-                    hit = true;
+                    hit = false;
                 }
             }
             UpdateDOUT_IO(false, hit); // LLHH == false
@@ -159,7 +159,7 @@ namespace BrareVel
 
         public void alarmOutputLlHHNotification(Object newValue)
         {
-            bool hit = false;
+            bool hit = true;
             // Same as the LH handler, applied to the LLHH line.
             if (alarmEnabled() == true)
             {
@@ -172,9 +172,9 @@ namespace BrareVel
                 }
 
                 v = (byte)newValue;
-                if (v == 0)
+                if (v != 0)
                 {
-                    hit = true;
+                    hit = false;
                 }
             }
             UpdateDOUT_IO(true, hit); // LLHH == true

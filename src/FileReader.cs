@@ -48,6 +48,8 @@ namespace BrareVel
                 throw new AccessViolationException("Can not open file", e);
             }
 
+            try
+            {
             while(!srReader.EndOfStream)
              {
                 string line = srReader.ReadLine();
@@ -58,7 +60,12 @@ namespace BrareVel
                     continue;
                 DataBuffer.Add(ParseLine(line,numSeparator));
             }
-            srReader.Close();
+            }
+            finally
+            {
+                // A line that fails to parse still releases the file.
+                srReader.Close();
+            }
             return DataBuffer;
         }
 

@@ -53,9 +53,11 @@ namespace BrareVel.Tests
         {
             HostNode diol = host.UserAdd(coupler, "MAQ20-DIOL");
             HostNode dioh = host.UserAdd(coupler, "MAQ20-DIOH");
+            HostNode dio = host.UserAdd(coupler, "MAQ20-DIO");
 
             Assert.Equal(Numbered("1-DIN-", 5).Concat(Numbered("1-DOUT-", 5)).Concat(Numbered("1-Timer-", 2)),
                 Names(diol.Children));
+            Assert.Equal(Numbered("1-DIN-", 5).Concat(Numbered("1-DOUT-", 5)), Names(dio.Children.Take(10)));
             HostNode timer = diol.Children[11];
             Assert.Equal("1-Timer-1-PWM Frequency", timer.Children[0].Name);
             Assert.Equal(new[] { "1-Timer-1-Duty Cycle-0", "1-Timer-1-Duty Cycle-1", "1-Timer-1-Frequency" },

@@ -24,6 +24,8 @@ namespace BrareVel.Tests
 
                 File.WriteAllText(path, "1,2,X\n");
                 Assert.Throws<ArgumentException>(() => new FileReader().Read(path, ',', '.'));
+                File.WriteAllText(path, "5,6,S\n");
+                Assert.Single(new FileReader().Read(path, ',', '.'));
             }
             finally
             {

@@ -89,6 +89,10 @@ namespace BrareVel.Tests
 
             host.UserEdit(timer, "pfAlarmConfig", (ushort)0);
             Assert.Equal(DataDirection.OUTPUT, lineLH.DataDirection);
+            host.UserEdit(timer, "alarmOutputLH", (byte)2);
+            host.UserEdit(timer, "alarmOutputLLHH", (byte)1);
+            Assert.Equal(DataDirection.OUTPUT, lineLH.DataDirection);
+            Assert.Equal(DataDirection.OUTPUT, diol.Children[6].DataDirection);
 
             host.UserEdit(timer, "type", (byte)7);
             HostNode trigger = timer.Children.Single(c => c.TypeName == "MAQ20TimerOPGTrigger");
