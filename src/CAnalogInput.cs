@@ -70,23 +70,23 @@ namespace BrareVel
         {
             if (mAlarmHigh != null)
             {
-                ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Active = false;
-                ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Visible = false;
+                mAlarmHigh.MalNode.Active = false;
+                mAlarmHigh.MalNode.Visible = false;
             }
             if (mAlarmLow != null)
             {
-                ((CMAQ20AlarmLow)mAlarmLow).MalNode.Active = false;
-                ((CMAQ20AlarmLow)mAlarmLow).MalNode.Visible = false;
+                mAlarmLow.MalNode.Active = false;
+                mAlarmLow.MalNode.Visible = false;
             }
             if (mAlarmHighHigh != null)
             {
-                ((CMAQ20AlarmHighHigh)mAlarmHighHigh).MalNode.Active = false;
-                ((CMAQ20AlarmHighHigh)mAlarmHighHigh).MalNode.Visible = false;
+                mAlarmHighHigh.MalNode.Active = false;
+                mAlarmHighHigh.MalNode.Visible = false;
             }
             if (mAlarmLowLow != null)
             {
-                ((CMAQ20AlarmLowLow)mAlarmLowLow).MalNode.Active = false;
-                ((CMAQ20AlarmLowLow)mAlarmLowLow).MalNode.Visible = false;
+                mAlarmLowLow.MalNode.Active = false;
+                mAlarmLowLow.MalNode.Visible = false;
             }
 
             // Arguments of any other type fall back to disabled alarms and limit 0, and with those
@@ -113,29 +113,29 @@ namespace BrareVel
                         // enLow
                         if (mAlarmLow != null)
                         {
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Active = true;
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Visible = true;
+                            mAlarmLow.MalNode.Active = true;
+                            mAlarmLow.MalNode.Visible = true;
                         }
                         break;
                     case 200:
                         // enHigh
                         if (mAlarmHigh != null)
                         {
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Active = true;
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Visible = true;
+                            mAlarmHigh.MalNode.Active = true;
+                            mAlarmHigh.MalNode.Visible = true;
                         }
                         break;
                     case 300:
                         // enLowHigh
                         if (mAlarmLow != null)
                         {
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Active = true;
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Visible = true;
+                            mAlarmLow.MalNode.Active = true;
+                            mAlarmLow.MalNode.Visible = true;
                         }
                         if (mAlarmHigh != null)
                         {
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Active = true;
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Visible = true;
+                            mAlarmHigh.MalNode.Active = true;
+                            mAlarmHigh.MalNode.Visible = true;
                         }
                         break;
                     // Code 400 shows Low together with LowLow, so a low-low limit always comes
@@ -144,13 +144,13 @@ namespace BrareVel
                         // enLowLow
                         if (mAlarmLow != null)
                         {
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Active = true;
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Visible = true;
+                            mAlarmLow.MalNode.Active = true;
+                            mAlarmLow.MalNode.Visible = true;
                         }
                         if (mAlarmLowLow != null)
                         {
-                            ((CMAQ20AlarmLowLow)mAlarmLowLow).MalNode.Active = true;
-                            ((CMAQ20AlarmLowLow)mAlarmLowLow).MalNode.Visible = true;
+                            mAlarmLowLow.MalNode.Active = true;
+                            mAlarmLowLow.MalNode.Visible = true;
                         }
 
                         break;
@@ -160,13 +160,13 @@ namespace BrareVel
                         // enHighHigh
                         if (mAlarmHigh != null)
                         {
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Active = true;
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Visible = true;
+                            mAlarmHigh.MalNode.Active = true;
+                            mAlarmHigh.MalNode.Visible = true;
                         }
                         if (mAlarmHighHigh != null)
                         {
-                            ((CMAQ20AlarmHighHigh)mAlarmHighHigh).MalNode.Active = true;
-                            ((CMAQ20AlarmHighHigh)mAlarmHighHigh).MalNode.Visible = true;
+                            mAlarmHighHigh.MalNode.Active = true;
+                            mAlarmHighHigh.MalNode.Visible = true;
                         }
                         break;
                     // Code 600 shows all four alarm nodes.
@@ -174,23 +174,23 @@ namespace BrareVel
                         // enLowHighHigh
                         if (mAlarmLow != null)
                         {
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Active = true;
-                            ((CMAQ20AlarmLow)mAlarmLow).MalNode.Visible = true;
+                            mAlarmLow.MalNode.Active = true;
+                            mAlarmLow.MalNode.Visible = true;
                         }
                         if (mAlarmLowLow != null)
                         {
-                            ((CMAQ20AlarmLowLow)mAlarmLowLow).MalNode.Active = true;
-                            ((CMAQ20AlarmLowLow)mAlarmLowLow).MalNode.Visible = true;
+                            mAlarmLowLow.MalNode.Active = true;
+                            mAlarmLowLow.MalNode.Visible = true;
                         }
                         if (mAlarmHigh != null)
                         {
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Active = true;
-                            ((CMAQ20AlarmHigh)mAlarmHigh).MalNode.Visible = true;
+                            mAlarmHigh.MalNode.Active = true;
+                            mAlarmHigh.MalNode.Visible = true;
                         }
                         if (mAlarmHighHigh != null)
                         {
-                            ((CMAQ20AlarmHighHigh)mAlarmHighHigh).MalNode.Active = true;
-                            ((CMAQ20AlarmHighHigh)mAlarmHighHigh).MalNode.Visible = true;
+                            mAlarmHighHigh.MalNode.Active = true;
+                            mAlarmHighHigh.MalNode.Visible = true;
                         }
                         break;
                 }
@@ -377,7 +377,7 @@ namespace BrareVel
 
             if (mAlarmHigh != null)
             {
-                IMalChannel iAlarmChannel = (IMalChannel)(((CMAQ20AlarmHigh)mAlarmHigh).MalNode);
+                IMalChannel iAlarmChannel = (IMalChannel)mAlarmHigh.MalNode;
                 if (isAlarmRangeType == true)
                     iAlarmChannel.DataDirection = DataDirection.Bidirectional;
                 else
@@ -385,7 +385,7 @@ namespace BrareVel
             }
             if (mAlarmLow != null)
             {
-                IMalChannel iAlarmChannel = (IMalChannel)(((CMAQ20AlarmLow)mAlarmLow).MalNode);
+                IMalChannel iAlarmChannel = (IMalChannel)mAlarmLow.MalNode;
                 if (isAlarmRangeType == true)
                     iAlarmChannel.DataDirection = DataDirection.Bidirectional;
                 else
@@ -393,7 +393,7 @@ namespace BrareVel
             }
             if (mAlarmHighHigh != null)
             {
-                IMalChannel iAlarmChannel = (IMalChannel)(((CMAQ20AlarmHighHigh)mAlarmHighHigh).MalNode);
+                IMalChannel iAlarmChannel = (IMalChannel)mAlarmHighHigh.MalNode;
                 if (isAlarmRangeType == true)
                     iAlarmChannel.DataDirection = DataDirection.Bidirectional;
                 else
@@ -401,7 +401,7 @@ namespace BrareVel
             }
             if (mAlarmLowLow != null)
             {
-                IMalChannel iAlarmChannel = (IMalChannel)(((CMAQ20AlarmLowLow)mAlarmLowLow).MalNode);
+                IMalChannel iAlarmChannel = (IMalChannel)mAlarmLowLow.MalNode;
                 if (isAlarmRangeType == true)
                     iAlarmChannel.DataDirection = DataDirection.Bidirectional;
                 else

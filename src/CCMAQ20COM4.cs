@@ -118,7 +118,7 @@ namespace BrareVel
             // below.
             byte[] pReply = new byte[100];
 
-            MalNode.ExecuteCommand(0, (UInt16) 1, pReply);
+            MalNode.ExecuteCommand(0, 1, pReply);
 
             ASCIIEncoding asciiEncoding= new ASCIIEncoding();
             string RTCWholeString = asciiEncoding.GetString(pReply).TrimEnd('\0');

@@ -91,7 +91,7 @@ namespace BrareVel
         public ushort GetUInt16Parameter(string i_strParameterName)
         {
             Object parameterValue = MalNode.GetParameter(i_strParameterName);
-            ushort valueToReturn = (ushort)0;
+            ushort valueToReturn = 0;
             Type valueType = parameterValue.GetType();
             if (valueType.Equals(valueToReturn.GetType()) == true)
             {
@@ -106,7 +106,7 @@ namespace BrareVel
         public byte GetByteParameter(string i_strParameterName)
         {
             Object parameterValue = MalNode.GetParameter(i_strParameterName);
-            byte valueToReturn = (byte)0;
+            byte valueToReturn = 0;
             Type valueType = parameterValue.GetType();
             if (valueType.Equals(valueToReturn.GetType()) == true)
             {
@@ -137,7 +137,7 @@ namespace BrareVel
             // register; every other case keeps the line OUTPUT.
             if (alarmEnabled() == true)
             {
-                byte v = (byte)0;
+                byte v = 0;
 
                 // A non-byte value returns before UpdateDOUT_IO, leaving the line unchanged. When
                 // alarms are disabled the method falls through with hit true, so the line stays
@@ -163,7 +163,7 @@ namespace BrareVel
             // Same as the LH handler, applied to the LLHH line.
             if (alarmEnabled() == true)
             {
-                byte v = (byte)0;
+                byte v = 0;
 
                 Type valueType = newValue.GetType();
                 if (valueType.Equals(v.GetType()) == false)
@@ -214,7 +214,7 @@ namespace BrareVel
 
         public void fktOPGTriggerNotification(object newValue)
         {
-            byte v = (byte)0;
+            byte v = 0;
 
             Type valueType = newValue.GetType();
             if (valueType.Equals(v.GetType()) == false)
@@ -234,7 +234,7 @@ namespace BrareVel
                 if (channelList[i].TypeName.Equals("MAQ20TimerOPGTrigger") == true)
                 {
                     // A nonzero trigger value hides the trigger channel and also deactivates it.
-                    if (v == (byte)0)
+                    if (v == 0)
                     {
                         channelList[i].Visible = true;
                     }
@@ -254,7 +254,7 @@ namespace BrareVel
         }
         public void pfAlarmConfigNotification(Object newValue)
         {
-            ushort v = (ushort)0;
+            ushort v = 0;
 
             Type valueType = newValue.GetType();
             if (valueType.Equals(v.GetType()) == false)
@@ -351,7 +351,7 @@ namespace BrareVel
         //! public because this function is used for notifications too
         public void initTimerType(object newValue)
         {
-            byte v = (byte)0;
+            byte v = 0;
 
             Type valueType = newValue.GetType();
             if (valueType.Equals(v.GetType()) == false)
@@ -373,7 +373,7 @@ namespace BrareVel
 //--------------------------------------------------
             SetAlarmDigitalOutputs();
 
-            if (v == (byte)0) // DISABLED
+            if (v == 0) // DISABLED
             {
                 return;
             }
@@ -474,7 +474,7 @@ namespace BrareVel
             // Prefix example: system 3, timer 2 gives "3-Timer-2-".
             string cotName = iSystemNumber.ToString() + "-Timer-" + iTimerNumber.ToString() + "-";
 
-            ushort iDutyCycle = (ushort)0;
+            ushort iDutyCycle = 0;
 
             for (int i = 0; i < queryResults.Count; i++)
             {
@@ -574,7 +574,7 @@ namespace BrareVel
             string cotName = iOldSystemNumber.ToString() + "-Timer-" + iTimerNumber.ToString() + "-";
             string cotNewName = iNewSystemNumber.ToString() + "-Timer-" + iTimerNumber.ToString() + "-";
 
-            ushort iDutyCycle = (ushort)0;
+            ushort iDutyCycle = 0;
 
             for (int i = 0; i < queryResults.Count; i++)
             {
