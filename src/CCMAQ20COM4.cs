@@ -128,12 +128,12 @@ namespace BrareVel
             {
                 // Status 1 marks a failed clock read; a later successful read clears it together
                 // with status 2.
-                MalNode.AddStatusError((UInt16) 1, Configuration.ConfigurationMessages.MsgCom4RTCSyncFailure);
+                MalNode.AddStatusError(Configuration.BrareVelConstants.STATUS_RW_ERROR, Configuration.ConfigurationMessages.MsgCom4RTCSyncFailure);
             }
             else
             {
-                MalNode.RemoveStatus((UInt16) 1);
-                MalNode.RemoveStatus((UInt16) 2);
+                MalNode.RemoveStatus(Configuration.BrareVelConstants.STATUS_RW_ERROR);
+                MalNode.RemoveStatus(Configuration.BrareVelConstants.STATUS_CONN_ERROR);
             }
 
             // rtcClock is written even when the read failed, so the displayed value always

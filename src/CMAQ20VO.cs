@@ -65,17 +65,17 @@ namespace BrareVel
             MalNode.ExecuteCommand(1,0,result);
             // On success both error statuses 1 and 2 are cleared first, so a stale failure does
             // not remain next to the success message.
-            if (result[0] == (byte)0)
+            if (result[0] == BrareVelConstants.STATUS_OK)
             {
-                MalNode.RemoveStatus(1);
-                MalNode.RemoveStatus(2);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_RW_ERROR);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_CONN_ERROR);
                 MalNode.AddStatusInformation(ConfigurationMessages.MsgVOSaveDefaultOutputOK);
             }
             // Error ids match the result codes, so a later success can remove them by the same id.
-            if (result[0] == (byte)1)
-                MalNode.AddStatusError(1, ConfigurationMessages.MsgVOSaveDefaultOutputFailed);
-            if (result[0] == (byte)2)
-                MalNode.AddStatusError(2, ConfigurationMessages.MsgConnectionFailed);
+            if (result[0] == BrareVelConstants.STATUS_RW_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_RW_ERROR, ConfigurationMessages.MsgVOSaveDefaultOutputFailed);
+            if (result[0] == BrareVelConstants.STATUS_CONN_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_CONN_ERROR, ConfigurationMessages.MsgConnectionFailed);
         }
 
         /// <summary>
@@ -86,16 +86,16 @@ namespace BrareVel
 
             byte[] result = new byte[1];
             MalNode.ExecuteCommand(2, 0, result);
-            if (result[0] == (byte)0)
+            if (result[0] == BrareVelConstants.STATUS_OK)
             {
-                MalNode.RemoveStatus(1);
-                MalNode.RemoveStatus(2);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_RW_ERROR);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_CONN_ERROR);
                 MalNode.AddStatusInformation(ConfigurationMessages.MsgVOSaveRangesOK);
             }
-            if (result[0] == (byte)1)
-                MalNode.AddStatusError(1, ConfigurationMessages.MsgVOSaveRangesFailed);
-            if (result[0] == (byte)2)
-                MalNode.AddStatusError(2, ConfigurationMessages.MsgConnectionFailed);
+            if (result[0] == BrareVelConstants.STATUS_RW_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_RW_ERROR, ConfigurationMessages.MsgVOSaveRangesFailed);
+            if (result[0] == BrareVelConstants.STATUS_CONN_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_CONN_ERROR, ConfigurationMessages.MsgConnectionFailed);
         }
 
         /// <summary>
@@ -106,16 +106,16 @@ namespace BrareVel
 
             byte[] result = new byte[1];
             MalNode.ExecuteCommand(3, 0, result);
-            if (result[0] == (byte)0)
+            if (result[0] == BrareVelConstants.STATUS_OK)
             {
-                MalNode.RemoveStatus(1);
-                MalNode.RemoveStatus(2);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_RW_ERROR);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_CONN_ERROR);
                 MalNode.AddStatusInformation(ConfigurationMessages.MsgStandardResetOK);
             }
-            if (result[0] == (byte)1)
-                MalNode.AddStatusError(1, ConfigurationMessages.MsgStandardResetFailed);
-            if (result[0] == (byte)2)
-                MalNode.AddStatusError(2, ConfigurationMessages.MsgConnectionFailed);
+            if (result[0] == BrareVelConstants.STATUS_RW_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_RW_ERROR, ConfigurationMessages.MsgStandardResetFailed);
+            if (result[0] == BrareVelConstants.STATUS_CONN_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_CONN_ERROR, ConfigurationMessages.MsgConnectionFailed);
         }
 
         /// <summary>
@@ -126,16 +126,16 @@ namespace BrareVel
 
             byte[] result = new byte[1];
             MalNode.ExecuteCommand(4, 0, result);
-            if (result[0] == (byte)0)
+            if (result[0] == BrareVelConstants.STATUS_OK)
             {
-                MalNode.RemoveStatus(1);
-                MalNode.RemoveStatus(2);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_RW_ERROR);
+                MalNode.RemoveStatus(BrareVelConstants.STATUS_CONN_ERROR);
                 MalNode.AddStatusInformation(ConfigurationMessages.MsgDefaultResetOK);
             }
-            if (result[0] == (byte)1)
-                MalNode.AddStatusError(1, ConfigurationMessages.MsgDefaultResetFailed);
-            if (result[0] == (byte)2)
-                MalNode.AddStatusError(2, ConfigurationMessages.MsgConnectionFailed);
+            if (result[0] == BrareVelConstants.STATUS_RW_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_RW_ERROR, ConfigurationMessages.MsgDefaultResetFailed);
+            if (result[0] == BrareVelConstants.STATUS_CONN_ERROR)
+                MalNode.AddStatusError(BrareVelConstants.STATUS_CONN_ERROR, ConfigurationMessages.MsgConnectionFailed);
         }
 
         /// <summary>
