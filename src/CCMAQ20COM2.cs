@@ -143,8 +143,7 @@ namespace BrareVel
             // reflects the last attempt.
             MalNode.SetParameter("rtcClock", RTCWholeString);
             // The host time is formatted with the current culture's default date and time pattern.
-            RTCWholeString = myDate.ToString();
-            MalNode.SetParameter("syncDateAndTime", RTCWholeString);
+            MalNode.SetParameter("syncDateAndTime", myDate.ToString());
         }
 	}
 }

@@ -139,8 +139,7 @@ namespace BrareVel
             // rtcClock is written even when the read failed, so the displayed value always
             // reflects the last attempt.
             MalNode.SetParameter("rtcClock", RTCWholeString);
-            RTCWholeString = myDate.ToString();
-            MalNode.SetParameter("syncDateAndTime", RTCWholeString);
+            MalNode.SetParameter("syncDateAndTime", myDate.ToString());
         }
 	}
 }

@@ -125,7 +125,7 @@ namespace BrareVel
                         isEnabled = (bool)enableVal;
                     ainode.fktAlarmEnableNotification(isEnabled);
                     }
-                catch ( Exception exc )
+                catch ( Exception )
                 {
                 }
             }
@@ -189,8 +189,7 @@ namespace BrareVel
             List<IMalNodeExtension> lst = MalNode.ChildExtensionList;
 
        // If the list does not hold all the channels, we need to return.
-            bool b = lst.Count >= mNumberOfChannels;
-            if ( !b ) {
+            if ( lst.Count < mNumberOfChannels ) {
                 return;
             }
 

@@ -40,7 +40,6 @@ namespace BrareVel
                  CMAQA20Timer timer = malChildNodes[i].MalNode.Extension as CMAQA20Timer;
                  // Each timer gets its own running channel number, separate from its child index.
                  timer.InitChannelNames(lChannelNumber,lNumber);    // set number and types names
-                 timer.MalNode.GetParameter("type");
                  timer.initTimerType(timer.MalNode.GetParameter("type"));
                  lChannelNumber++; // every timer has new channel number
              }

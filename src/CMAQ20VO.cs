@@ -149,7 +149,7 @@ namespace BrareVel
             // An empty path means the dialog was cancelled.
             if (!filePath.Equals(""))
             {
-                List<ChannelData> result = fr.Read(filePath,',','.');
+                fr.Read(filePath,',','.');
             }
 
         }

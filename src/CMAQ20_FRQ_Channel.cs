@@ -63,7 +63,6 @@ namespace BrareVel
             if (aSensorModeType.Equals(aSensorMode.GetType()) == false)
                 return;
 
-            object aObjectSystemNumber = MalNode.GetParameter("pulsesPerRevolution");
             aSensorMode = (SensorMode)newValue;
             if (aSensorMode == (SensorMode)10)
                 MalNode.SetParameter("pulsesEnabled", false);

@@ -161,7 +161,6 @@ namespace BrareVel
             for ( int i = 0; i < children.Count; i++ )
             {
                 IMalNode Node = children[i];
-                Type t = Node.GetType();
                 
                 // Child types not listed here keep their channel names when the system number
                 // changes.
