@@ -218,8 +218,8 @@ namespace BrareVel
         /// </summary>
         public String fktInputSelectValidation(object newValue)
         {
-            SByte iScalingFunction = 0;
-            SByte aCrossCheckScalingFunction = 0;
+            SByte aOldScalingFunction = 0;
+            SByte aNewScalingFunction = 0;
             UInt16 systemNumber = 0;
             int indexNumber = 0;
             String findName = "";
@@ -229,19 +229,19 @@ namespace BrareVel
             // Reads the stored mode before the change; a value that is not SByte counts as mode 0.
             object aObjectScalingFunction = MalNode.GetParameter("enInputSelect");
             Type aTypeScalingFunction = aObjectScalingFunction.GetType();
-            if (aTypeScalingFunction.Equals(iScalingFunction.GetType()))
+            if (aTypeScalingFunction.Equals(aOldScalingFunction.GetType()))
             {
-                iScalingFunction = (SByte)aObjectScalingFunction;
+                aOldScalingFunction = (SByte)aObjectScalingFunction;
             }
 
             aTypeScalingFunction = newValue.GetType();
-            if (aTypeScalingFunction.Equals(aCrossCheckScalingFunction.GetType()))
+            if (aTypeScalingFunction.Equals(aNewScalingFunction.GetType()))
             {
-                aCrossCheckScalingFunction = (SByte)newValue;
+                aNewScalingFunction = (SByte)newValue;
             }
 
             // An unchanged mode needs no rename.
-            if (iScalingFunction.Equals(aCrossCheckScalingFunction) == true)
+            if (aOldScalingFunction.Equals(aNewScalingFunction) == true)
                 return (string.Empty);
 
             IMalSystem aMalSystem = MalNode.MalSystem;
@@ -277,7 +277,7 @@ namespace BrareVel
                         aFindName = systemNumber.ToString() + "-" + aPhysicalType + "-" + indexNumber.ToString();
                         findName = aFindName;
                         // Modes outside 1 to 3 add no suffix, the same as mode 0.
-                        switch (iScalingFunction)
+                        switch (aOldScalingFunction)
                         {
                             case 0:
                                 break;
@@ -306,7 +306,7 @@ namespace BrareVel
                     if (aFindName.Equals(MalNode.Name) == false)
                         return (string.Empty);
 
-                    switch (aCrossCheckScalingFunction)
+                    switch (aNewScalingFunction)
                     {
                         case 0:
                             // No Statistics

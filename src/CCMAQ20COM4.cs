@@ -36,8 +36,8 @@ namespace BrareVel
         */
         public void connTypeNotification(Object newValue)
         {
-            IMalNode parent = MalNode;
-            Object applParam = parent.GetParameter("connType");
+            IMalNode node = MalNode;
+            Object applParam = node.GetParameter("connType");
             Type t = applParam.GetType();
             sbyte testValue = 0;
 
@@ -48,7 +48,7 @@ namespace BrareVel
                 testValue = (sbyte)applParam;
 
                 if(testValue > -1 && testValue < 2)
-                    parent.SetParameter("connTypeSelect", testValue);
+                    node.SetParameter("connTypeSelect", testValue);
             }
         }
 
@@ -67,8 +67,8 @@ namespace BrareVel
         public void logEnableNotification(Object newValue)
         {
 
-            IMalNode parent = MalNode;
-            Object applParam = parent.GetParameter("logFileName");
+            IMalNode node = MalNode;
+            Object applParam = node.GetParameter("logFileName");
             Type t = applParam.GetType();
         }
 

@@ -113,10 +113,10 @@ namespace BrareVel
                 try
                 {
                     CAnalogInput ainode = (CAnalogInput)lst[i];
-                    Object alarmType2 = ainode.MalNode.GetParameter("enAlarmType");
+                    Object alarmTypeValue = ainode.MalNode.GetParameter("enAlarmType");
                     alarmType = 0;
-                    if (alarmType2 != null)
-                        alarmType = (UInt16)alarmType2;
+                    if (alarmTypeValue != null)
+                        alarmType = (UInt16)alarmTypeValue;
                     ainode.fktAlarmTypeNotification(alarmType);
 
                     Object enableVal = ainode.MalNode.GetParameter("bAlarmEnable");

@@ -15,7 +15,7 @@ namespace BrareVel
              IMalNode lParentMalNode = MalNode.ParentExtension.MalNode;
              object lSystemNumber = lParentMalNode.GetParameter("systemNumber");
              ushort lNumber = 0; 
-             ushort lChannelNumber = 0; 
+             ushort lTimerNumber = 0; 
              Type lTypeOfSystemNumber = lSystemNumber.GetType();
              if(lTypeOfSystemNumber.Equals(lNumber.GetType()))
              {
@@ -38,10 +38,10 @@ namespace BrareVel
                  // Timer names restart at 0, so child 11 becomes e.g. "3-Timer-1".
                  malChildNodes[i].MalNode.Name = lNumber.ToString()+"-Timer-"+ (i-10).ToString();
                  CMAQA20Timer timer = malChildNodes[i].MalNode.Extension as CMAQA20Timer;
-                 // Each timer gets its own running channel number, separate from its child index.
-                 timer.InitChannelNames(lChannelNumber,lNumber);    // set number and types names
+                 // Each timer gets its own running timer number, separate from its child index.
+                 timer.InitChannelNames(lTimerNumber,lNumber);    // set number and types names
                  timer.initTimerType(timer.MalNode.GetParameter("type"));
-                 lChannelNumber++; // every timer has new channel number
+                 lTimerNumber++; // every timer has new timer number
              }
         }
 

@@ -72,14 +72,14 @@ namespace BrareVel
             // Renames nothing and returns false when the requested range runs past the child list;
             // no child is partly renamed.
             if (i_iStart + i_iCount > lst.Count) return false;
-            Int32 number1 = i_iStartNumber;
+            Int32 channelNumber = i_iStartNumber;
             String partialName = "-" + strExtension + "-";
             for (int i = i_iStart; i < i_iStart + i_iCount; i++)
             {
                 // Produces "<systemNumber>-<extension>-<n>", for example system 2, start number 0
                 // and extension BRDG1 gives "2-BRDG1-0" to "2-BRDG1-3".
-                lst[i].MalNode.Name = number + partialName + number1;
-                number1++;
+                lst[i].MalNode.Name = number + partialName + channelNumber;
+                channelNumber++;
             }
             return true;
         }

@@ -43,8 +43,8 @@ namespace BrareVel
         {
             // GetUInt16Parameter yields 0 on a type mismatch, so a mistyped parameter reads as
             // alarm disabled.
-            ushort pfAlarmConfig = GetUInt16Parameter(i_strParameterName);
-            if (pfAlarmConfig == 0)
+            ushort alarmConfig = GetUInt16Parameter(i_strParameterName);
+            if (alarmConfig == 0)
             {
                 return false; // DISABLED
             }
@@ -132,16 +132,16 @@ namespace BrareVel
 
         public void alarmOutputLHNotification(Object newValue)
         {
-            bool hit = true;
-            // hit is false only when alarms are enabled and the new LH selection is not 0, the
-            // register; every other case keeps the line OUTPUT.
+            bool outputEnable = true;
+            // outputEnable is false only when alarms are enabled and the new LH selection is not 0,
+            // the register; every other case keeps the line OUTPUT.
             if (alarmEnabled() == true)
             {
                 byte v = 0;
 
                 // A non-byte value returns before UpdateDOUT_IO, leaving the line unchanged. When
-                // alarms are disabled the method falls through with hit true, so the line stays
-                // OUTPUT.
+                // alarms are disabled the method falls through with outputEnable true, so the line
+                // stays OUTPUT.
                 Type valueType = newValue.GetType();
                 if (valueType.Equals(v.GetType()) == false)
                 {
@@ -151,15 +151,15 @@ namespace BrareVel
                 v = (byte)newValue;
                 if (v != 0)
                 {
-                    hit = false;
+                    outputEnable = false;
                 }
             }
-            UpdateDOUT_IO(false, hit); // LLHH == false
+            UpdateDOUT_IO(false, outputEnable); // LLHH == false
         }
 
         public void alarmOutputLlHHNotification(Object newValue)
         {
-            bool hit = true;
+            bool outputEnable = true;
             // Same as the LH handler, applied to the LLHH line.
             if (alarmEnabled() == true)
             {
@@ -174,10 +174,10 @@ namespace BrareVel
                 v = (byte)newValue;
                 if (v != 0)
                 {
-                    hit = false;
+                    outputEnable = false;
                 }
             }
-            UpdateDOUT_IO(true, hit); // LLHH == true
+            UpdateDOUT_IO(true, outputEnable); // LLHH == true
         }
 
         public void InitAfterUserCreate()

@@ -23,7 +23,7 @@ namespace BrareVel
 
             List<IMalNode> lst = node.ChildMalNodeList;
             UInt16 number = 1;
-            UInt16 number1 = 0;
+            UInt16 siblingNumber = 0;
             bool found = false;
 
             // Searches for the lowest free system number starting at 1; 65535 is never assigned
@@ -36,10 +36,10 @@ namespace BrareVel
                     object sysNum = lst[i].GetParameter("systemNumber");
                     // Children whose systemNumber is not a UInt16 are skipped and never block a
                     // number.
-                    if ( sysNum.GetType().Equals( number1.GetType() ) )
+                    if ( sysNum.GetType().Equals( siblingNumber.GetType() ) )
                     {
-                        number1 = (UInt16)sysNum;
-                        if ( number1 == number )
+                        siblingNumber = (UInt16)sysNum;
+                        if ( siblingNumber == number )
                         {
                             found = true;
                             break;
@@ -118,7 +118,7 @@ namespace BrareVel
             object value = MalNode.GetParameter("systemNumber");
 
             UInt16 oldValue = 0;
-            UInt16 i_oldValue = 0;
+            UInt16 newSystemNumber = 0;
 
             // If either the stored or the new value is not a UInt16 nothing is renamed, and the
             // change is still accepted because an empty string is returned.
@@ -130,7 +130,7 @@ namespace BrareVel
 
             if ( newValue.GetType().Equals(oldValue.GetType()) )
             {
-                i_oldValue = (UInt16)newValue;
+                newSystemNumber = (UInt16)newValue;
             }
             else return String.Empty;
 
@@ -140,13 +140,13 @@ namespace BrareVel
             // so a name typed by the user is kept.
             if(nameTest.Equals(MalNode.Name))
             {
-                string name = "MAQ20-" + i_oldValue + "-" + System;
+                string name = "MAQ20-" + newSystemNumber + "-" + System;
                 MalNode.Name = name;
             }
 
             // Child modules are renamed on every accepted change, whether or not the coupler
             // itself was renamed.
-            UpdateChildNodeSystemNumbers(oldValue, i_oldValue);
+            UpdateChildNodeSystemNumbers(oldValue, newSystemNumber);
             return String.Empty;
         }
 

@@ -57,19 +57,19 @@ namespace BrareVel
                         IMalNode aMAQ20OldDIONode = aIOChildren[ioChildNodeCounter];
 
                         // The new module's own channel list is the copy target.
-                        IMalNode aMAQ20DIONode = aMalSystemList[i].AddComponent("MAQ20-DIOL");
+                        IMalNode aMAQ20DIOLNode = aMalSystemList[i].AddComponent("MAQ20-DIOL");
                         // The new module keeps its own default name when the old one still had the
                         // default name "MAQ20-DIO".
                         if (aMAQ20OldDIONode.Name.Equals("MAQ20-DIO") == false)
-                            aMAQ20DIONode.Name = aMAQ20OldDIONode.Name;
+                            aMAQ20DIOLNode.Name = aMAQ20OldDIONode.Name;
 
-                        aMAQ20DIONode.Active = aMAQ20OldDIONode.Active;
-                        aMAQ20DIONode.Comment = aMAQ20OldDIONode.Comment;
-                        aMAQ20DIONode.SetParameter("device", aMAQ20OldDIONode.GetParameter("device"));
-                        aMAQ20DIONode.SetParameter("serialNumber", aMAQ20OldDIONode.GetParameter("serialNumber"));
-                        aMAQ20DIONode.SetParameter("dateCode", aMAQ20OldDIONode.GetParameter("dateCode"));
-                        aMAQ20DIONode.SetParameter("firmwareRev", aMAQ20OldDIONode.GetParameter("firmwareRev"));
-                        aMAQ20DIONode.SetParameter("slot", aMAQ20OldDIONode.GetParameter("slot"));
+                        aMAQ20DIOLNode.Active = aMAQ20OldDIONode.Active;
+                        aMAQ20DIOLNode.Comment = aMAQ20OldDIONode.Comment;
+                        aMAQ20DIOLNode.SetParameter("device", aMAQ20OldDIONode.GetParameter("device"));
+                        aMAQ20DIOLNode.SetParameter("serialNumber", aMAQ20OldDIONode.GetParameter("serialNumber"));
+                        aMAQ20DIOLNode.SetParameter("dateCode", aMAQ20OldDIONode.GetParameter("dateCode"));
+                        aMAQ20DIOLNode.SetParameter("firmwareRev", aMAQ20OldDIONode.GetParameter("firmwareRev"));
+                        aMAQ20DIOLNode.SetParameter("slot", aMAQ20OldDIONode.GetParameter("slot"));
 
                         // Fixed child slots in the new module: digital inputs start at 0, digital
                         // outputs at 5 and timers at 10. Extra old channels would run past their
@@ -84,14 +84,14 @@ namespace BrareVel
                             if (aOldDIOChildren[j].TypeName == "DigitalInput")
                             {
                                 CopyDIOChannelParameter((IMalChannel)aOldDIOChildren[j],
-                                    (IMalChannel)(aMAQ20DIONode.ChildMalNodeList[listIndexDig]));
+                                    (IMalChannel)(aMAQ20DIOLNode.ChildMalNodeList[listIndexDig]));
 
                                 listIndexDig++;
                             }
                             else if (aOldDIOChildren[j].TypeName == "DigitalOutput")
                             {
                                 CopyDIOChannelParameter((IMalChannel)aOldDIOChildren[j],
-                                    (IMalChannel)(aMAQ20DIONode.ChildMalNodeList[listIndexDigO]));
+                                    (IMalChannel)(aMAQ20DIOLNode.ChildMalNodeList[listIndexDigO]));
 
                                 listIndexDigO++;
                             }
@@ -99,9 +99,9 @@ namespace BrareVel
                             {
                                 List<IMalNode> aTimerChildren = aOldDIOChildren[j].ChildMalNodeList;
 
-                                aMAQ20DIONode.ChildMalNodeList[listIndexTimer].SetParameter("type", 
+                                aMAQ20DIOLNode.ChildMalNodeList[listIndexTimer].SetParameter("type", 
                                     aOldDIOChildren[j].GetParameter("type"));
-                                aMAQ20DIONode.ChildMalNodeList[listIndexTimer].SetParameter("pwmOutput1Enable", 
+                                aMAQ20DIOLNode.ChildMalNodeList[listIndexTimer].SetParameter("pwmOutput1Enable", 
                                     aOldDIOChildren[j].GetParameter("pwmOutput1Enable"));
 
                                 // In each new timer, frequency goes to child 0 and duty cycles
@@ -112,12 +112,12 @@ namespace BrareVel
                                     if (aTimerChildren[k].TypeName == "MAQ20TimerPWMFrequency")
                                     {
                                         CopyDIOChannelParameter((IMalChannel)aTimerChildren[k],
-                                            (IMalChannel)(aMAQ20DIONode.ChildMalNodeList[listIndexTimer].ChildMalNodeList[0]));
+                                            (IMalChannel)(aMAQ20DIOLNode.ChildMalNodeList[listIndexTimer].ChildMalNodeList[0]));
                                     }
                                     else if (aTimerChildren[k].TypeName == "MAQ20TimerPWMDutyCycle")
                                     {
                                         CopyDIOChannelParameter((IMalChannel)aTimerChildren[k],
-                                            (IMalChannel)(aMAQ20DIONode.ChildMalNodeList[listIndexTimer].ChildMalNodeList[listIndexTimerPWM]));
+                                            (IMalChannel)(aMAQ20DIOLNode.ChildMalNodeList[listIndexTimer].ChildMalNodeList[listIndexTimerPWM]));
 
                                         listIndexTimerPWM++;
                                     }
@@ -128,7 +128,7 @@ namespace BrareVel
                         }
                         // Moves the new module into the old module's position before the old one
                         // is removed, so the order of modules stays the same.
-                        aMalSystemList[i].MoveComponent(aMAQ20DIONode, ioChildNodeCounter);
+                        aMalSystemList[i].MoveComponent(aMAQ20DIOLNode, ioChildNodeCounter);
                         aMalSystemList[i].RemoveComponent(aMAQ20OldDIONode);
                     }
 
